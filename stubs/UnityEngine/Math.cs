@@ -89,5 +89,7 @@ public static class Mathf {
 public static class Random {
 	static readonly System.Random source = new System.Random();
 	public static float value => (float)source.NextDouble();
+	/// <summary>A whole number from min up to, but not including, max.</summary>
+	public static int Range(int min, int max) => source.Next(min, max);
 }
 }

@@ -50,6 +50,8 @@ public class Transform : Component {
 	/// <summary>The position in the world; moving it moves the children with it.</summary>
 	public Vector3 position { get => place; set { foreach (Transform child in children) child.position += value - place; place = value; } }
 	public Transform parent { get => holder; set { holder = value; value.children.Add(this); } }
+	public int childCount => children.Count;
+	public Transform GetChild(int index) => children[index];
 	public Vector3 up => rotation * Vector3.up;
 	public Vector3 TransformPoint(Vector3 point) => position + rotation * point;
 }
