@@ -40,6 +40,7 @@ public class carai2 : MonoBehaviour
 		// Example: 25 m/s gives 0.1.
 		rigidbody.drag = rigidbody.velocity.magnitude / 250;
 		
+     	EngineRPM = ((FrontLeftWheel.rpm + FrontRightWheel.rpm)/2) * GearRatio[CurrentGear];
      	ShiftGears();
  
 	

@@ -155,5 +155,29 @@ public class CarTests : LevelTest {
 		Assert.True(main.isGrounded);
 	}
 
+	[Fact]
+	public void ComputerCarDrivesStraightOnFixedTorqueAndShiftsByItsWheels () {
+		carai2 ai = level.ai;
+		Assert.Null(ai.buggymotor[0].renderer.sharedMaterial);
+		Assert.Equal(new Vector3(0, -1.5f, 0.1f), ai.rigidbody.centerOfMass);
+		ai.rigidbody.velocity = new Vector3(0, 0, 25);
+		ai.FrontLeftWheel.steerAngle = ai.FrontRightWheel.steerAngle = 5;
+		Input.axes["Handbrake"] = 0.5f;
+		ai.Update();
+		Assert.Equal(0.1f, ai.rigidbody.drag);
+		Assert.Equal(55, ai.FrontLeftWheel.motorTorque); Assert.Equal(55, ai.FrontRightWheel.motorTorque);
+		Assert.Equal(0, ai.FrontLeftWheel.steerAngle); Assert.Equal(0, ai.FrontRightWheel.steerAngle);
+		Assert.Equal(30, ai.RearLeftWheel.brakeTorque); Assert.Equal(30, ai.RearRightWheel.brakeTorque);
+		Assert.Equal(0.35f, ai.audio.pitch);
+		ai.FrontLeftWheel.rpm = ai.FrontRightWheel.rpm = 1000;
+		ai.Update();
+		Assert.Equal(1.6833, ai.audio.pitch, 4);
+		Assert.Equal(1, ai.CurrentGear);
+
+		main.selectedcar = 2;
+		ai = new Level().ai;
+		Assert.Same(ai.carfarbe[4], ai.buggymotor[0].renderer.sharedMaterial);
+	}
+
 	static Collision Hit (string tag) => new Collision { gameObject = new GameObject(tag) { tag = tag } };
 }
