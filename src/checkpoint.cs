@@ -48,7 +48,7 @@ public int pause;
  
 
  public virtual void Update()
- {}
+ {main.checkpointdistance=(int)(transform.position.z-GameObject.FindWithTag("Player").transform.position.z);}
 
 
 

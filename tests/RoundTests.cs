@@ -86,6 +86,15 @@ public class RoundTests : LevelTest {
 		Frame(41);
 		check.OnTriggerStay(car);
 		Assert.Equal("Checkpoint 2: +0 Time Bonus", check.checkpointtext);
+
+		level.car.transform.position = new Vector3(0, 30, check.transform.position.z - 500);
+		check.Update();
+		Frame(0);
+		Assert.Contains(GUI.drawn, d => d.text == "Checkpoint: 500 meters" && d.textColor.Equals(Color.yellow));
+		level.car.transform.position = new Vector3(0, 30, check.transform.position.z - 50);
+		check.Update();
+		Frame(0);
+		Assert.DoesNotContain(GUI.drawn, d => d.text.StartsWith("Checkpoint:"));
 	}
 
 	[Fact]

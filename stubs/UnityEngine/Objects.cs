@@ -29,6 +29,7 @@ public class GameObject : Object {
 	public T GetComponent<T>() where T : Component => (T)components.Find(c => c is T);
 	public Component GetComponent(string type) => components.Find(c => c.GetType().Name == type);
 	public static GameObject Find(string name) => level.Find(o => o.name == name);
+	public static GameObject FindWithTag(string tag) => level.Find(o => o.tag == tag);
 	public Renderer renderer => GetComponent<Renderer>();
 	public AudioSource audio => GetComponent<AudioSource>();
 }
