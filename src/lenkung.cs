@@ -11,7 +11,7 @@ public class lenkung
 	public float richtung;
 	
 	public float maximumAngle = 500; //winkel wird niedrigerer gadacht. desto größer wert um so höher winkel
-	public float wheelSize = Screen.height* 0.5f;
+	public float wheelSize = 256;
 	public Vector2 deltaPivot = Vector2.zero;
 	public float wheelFreeSpeed = 200; //wenn nichts im touch ist, springt das lenkrad zurük 
 	public Texture2D wheelTexture;
@@ -26,13 +26,6 @@ public class lenkung
 	public lenkung()
 		{
 		wheelBeingHeld = false;
-		// The rect and centre are fixed here from wheelSize at construction, so later changes to
-		// wheelSize or the screen size do not move or resize them.
-		wheelPosition = new Rect( Screen.width * 0,Screen.height*0.5f, wheelSize, wheelSize );
-		// The centre is in touch coordinates (origin bottom-left), while wheelPosition stays in
-		// GUI coordinates (origin top-left). Example: height 1000, rect y 500, size 500 gives
-		// centre y 1000-500-250 = 250.
-		wheelCenter = new Vector2 ( wheelPosition.x+ wheelPosition.width*0.5f, Screen.height - wheelPosition.y - wheelPosition.height*0.5f );
 		wheelAngle = 0;
 		}
 		
@@ -43,6 +36,12 @@ public class lenkung
 	
 	public virtual void lenkung_steering_wheel ()
     {
+		// The rect and centre follow the current wheelSize and screen size each frame.
+		wheelPosition = new Rect( Screen.width * 0,Screen.height*0.5f, wheelSize, wheelSize );
+		// The centre is in touch coordinates (origin bottom-left), while wheelPosition stays in
+		// GUI coordinates (origin top-left). Example: height 1000, rect y 500, size 500 gives
+		// centre y 1000-500-250 = 250.
+		wheelCenter = new Vector2 ( wheelPosition.x+ wheelPosition.width*0.5f, Screen.height - wheelPosition.y - wheelPosition.height*0.5f );
 			if ( wheelBeingHeld )
 				{
 					Vector2 currentPosition = Vector2.zero;

@@ -88,21 +88,21 @@ public class CarTests : LevelTest {
 		main.steuerung = 2;
 		PlayerCar_Script car = level.car;
 		lenkung lenk = car.lenk;
-		// The wheel's rect is (0, 240, 240, 240) on the GUI; its centre is (120, 120) in touch coordinates.
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(120, 220) }, new Touch { fingerId = 1, position = new Vector2(720, 10) } };
+		// Start sets wheelSize 256, so the wheel's rect is (0, 240, 256, 256) on the GUI; its centre is (128, 112) in touch coordinates.
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(128, 212) }, new Touch { fingerId = 1, position = new Vector2(720, 10) } };
 		lenk.lenkung_steering_wheel();
 		Assert.Equal(1, lenk.gas);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(220, 120) } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(228, 112) } };
 		lenk.lenkung_steering_wheel();
 		Assert.Equal(0.5f, lenk.richtung); Assert.Equal(0, lenk.gas);
 		car.OnGUI();
 		Assert.Equal(Matrix4x4.identity, GUI.matrix);
 		Assert.Same(car.wheelTexture, GUI.drawn.Last().image);
-		GUIUtility.RotateAroundPivot(90, new Vector2(120, 360));
+		GUIUtility.RotateAroundPivot(90, new Vector2(128, 368));
 		Assert.Equal(GUI.matrix, GUI.drawn.Last().matrix);
 
 		lenk.maximumAngle = 60;
-		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(220, 110) } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(228, 102) } };
 		lenk.lenkung_steering_wheel();
 		Assert.Equal(1, lenk.richtung);
 		Hold();
