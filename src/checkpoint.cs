@@ -271,5 +271,4 @@ public virtual  int randomBoolean()
  // Returns -1 or 1 with equal odds.
  return Random.value < 0.5f ? -1: 1;
  }
-public virtual void Main(){}
 }

@@ -26,6 +26,4 @@ public class main : MonoBehaviour {
  public virtual void Update ()
  {
  }
-
-public virtual void Main(){}
 }
