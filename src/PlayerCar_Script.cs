@@ -60,7 +60,7 @@ public class PlayerCar_Script : MonoBehaviour
 		
 		// Runs in OnGUI, so it can run on several GUI events per frame. Below y 20 the car is put
 		// back at y 29.
-		if ( transform.position.y <20){ int jy = 29; Vector3 vecc= transform.position; vecc.y = jy; transform.position = vecc;
+		if ( transform.position.y <20){ Vector3 vecc= transform.position; vecc.y = 29; transform.position = vecc;
 	   }
 	
 		Color temp = GUI.color;

@@ -140,9 +140,8 @@ GUI.skin.label.normal.textColor = Color.black;
 		myTimer2-=Time.deltaTime;
 		
 		GUI.skin.label.normal.textColor = Color.red;
-	int c=erreichtecheckpoints*5;	
 		// While the notice is showing, it replaces the clock text and the game-over check below.
-		niceTime=" -"+c+" Seconds ";
+		niceTime=" -"+erreichtecheckpoints*5+" Seconds ";
 		
 		}else{
 		if (guiTime <= 0){
