@@ -165,7 +165,7 @@ GUI.Label(new Rect(0, 0, Screen.width, Screen.height), niceTime);
 
 
 if(gameover==1){
-// Freezes the game. The checks at 131 and 140 set gameover again while the time stays at or below
+// Freezes the game. The two time checks above set gameover again while the time stays at or below
 // zero.
 Time.timeScale=0;
 niceTime="Game Over!";
